@@ -6,6 +6,7 @@ namespace Ralletra.Church.StirlingBirthday.Library
     /// <summary>
     /// Native notification trigger layout; Size must hold the structure's byte size.
     /// </summary>
+    [StructLayout(LayoutKind.Sequential)]
     public sealed class CE_NOTIFICATION_TRIGGER
     {
         public UInt32 Size;
@@ -19,6 +20,7 @@ namespace Ralletra.Church.StirlingBirthday.Library
         public SYSTEMTIME EndTime;
     }
 
+    [StructLayout(LayoutKind.Sequential)]
     public class CE_USER_NOTIFICATION
     {
         public UInt32 ActionFlags;
