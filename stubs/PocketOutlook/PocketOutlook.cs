@@ -140,8 +140,14 @@ namespace Microsoft.WindowsMobile.PocketOutlook
                 {
                     label.Text += "\nAnniversary: " + Anniversary.ToShortDateString();
                 }
+                Button ok = new Button();
+                ok.Dock = DockStyle.Bottom;
+                ok.Text = "OK";
                 card.Text = "Contact";
                 card.Controls.Add(label);
+                card.Controls.Add(ok);
+                card.AcceptButton = ok;
+                card.CancelButton = ok;
                 return card.ShowDialog();
             }
         }
