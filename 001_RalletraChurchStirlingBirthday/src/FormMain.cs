@@ -65,13 +65,22 @@ namespace Ralletra.Church.StirlingBirthday
                 List<AnniversaryItem> gList = m_Logic.GetBirthdaysForNextXDaysSortedRelativeToToday(30);
                 LoadListView(gList);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Cursor.Current = Cursors.Default;
+
+                MessageBox.Show(ex.Message, "Stirling Birthday Error", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+
+                // Without the contacts the menus have nothing to work on. The form is closed once
+                // loading has finished.
+                if (m_Logic == null)
+                {
+                    BeginInvoke(new MethodInvoker(Close));
+                }
             }
             finally
             {
-                // Any failure while loading is ignored, so the list stays empty, but the wait
-                // cursor is still cleared.
+                // A failure while loading is shown, and the wait cursor is still cleared.
                 Cursor.Current = Cursors.Default;
             }
         }

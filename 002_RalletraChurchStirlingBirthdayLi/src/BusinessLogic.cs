@@ -88,6 +88,8 @@ namespace Ralletra.Church.StirlingBirthday.Library
                     m_ContactList.Add(item2);
                 }
             }
+
+            session.Dispose();
         }
 
         /// <summary>
@@ -317,9 +319,8 @@ namespace Ralletra.Church.StirlingBirthday.Library
                     doc.XmlResolver = null;
                     doc.Load(XmlPath);
 
-                    // Walks the plugin element and its following siblings. A sibling that is not
-                    // an element, such as a comment, fails the cast and ends the edit through the
-                    // catch, with nothing saved.
+                    // Walks the plugin element and its following sibling elements, skipping
+                    // comments.
                     XmlElement element = (XmlElement)doc.SelectSingleNode(@"home/plugin");
 
                     while (element != null)
@@ -343,18 +344,20 @@ namespace Ralletra.Church.StirlingBirthday.Library
                                             if (attribute != null)
                                             {
                                                 // For example, "A;B" becomes
-                                                // "A;B;CStirlingBirthday". No duplicate check is
-                                                // made here; the caller only gets here when the
-                                                // plugin was not registered.
-                                                attribute.Value += ";" + Constants.PLUGIN_NAME;
-                                                FilesChanged = true;
+                                                // "A;B;CStirlingBirthday". An entry left behind
+                                                // by a plugin key removed by hand is not doubled.
+                                                if (Array.IndexOf(attribute.Value.Split(';'), Constants.PLUGIN_NAME) < 0)
+                                                {
+                                                    attribute.Value += ";" + Constants.PLUGIN_NAME;
+                                                    FilesChanged = true;
+                                                }
                                             }
                                         }
                                     }
                                 }
                             }
                         }
-                        element = (XmlElement)element.NextSibling;
+                        element = (XmlElement)element.SelectSingleNode("following-sibling::*[1]");
                     }
                     // The original attributes, such as read-only, are put back after saving. If
                     // Save throws, the file is left as Normal.
@@ -433,6 +436,12 @@ namespace Ralletra.Church.StirlingBirthday.Library
                                                         att.Value = att.Value.Substring(0, att.Value.Length - 1);
                                                     }
 
+                                                    // "CStirlingBirthday;A" becomes ";A", then "A".
+                                                    if (att.Value.StartsWith(";"))
+                                                    {
+                                                        att.Value = att.Value.Substring(1);
+                                                    }
+
                                                     FilesChanged = true;
                                                 }
                                             }
@@ -441,7 +450,7 @@ namespace Ralletra.Church.StirlingBirthday.Library
                                 }
                             }
                         }
-                        ele = (XmlElement)ele.NextSibling;
+                        ele = (XmlElement)ele.SelectSingleNode("following-sibling::*[1]");
                     }
                     if (FilesChanged)
                     {

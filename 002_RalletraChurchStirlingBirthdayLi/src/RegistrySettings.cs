@@ -85,7 +85,11 @@ namespace Ralletra.Church.StirlingBirthday.Library
             try
             {
                 plugins = CHome.GetValue("Plugins").ToString();
-                plugins += ";CStirlingBirthday";
+                // A plugin key removed by hand can leave its entry behind; it is not listed twice.
+                if (Array.IndexOf(plugins.Split(';'), "CStirlingBirthday") < 0)
+                {
+                    plugins += ";CStirlingBirthday";
+                }
             }
             catch (NullReferenceException)
             {
@@ -125,7 +129,8 @@ namespace Ralletra.Church.StirlingBirthday.Library
                 String plugins = CHomeKey.GetValue("Plugins").ToString();
 
                 // Only the first occurrence is removed. Cleanup example: "A;CStirlingBirthday;B"
-                // becomes "A;;B", then "A;B"; "A;CStirlingBirthday" becomes "A;", then "A".
+                // becomes "A;;B", then "A;B"; "A;CStirlingBirthday" becomes "A;", then "A";
+                // "CStirlingBirthday;B" becomes ";B", then "B".
                 if (plugins.Contains("CStirlingBirthday"))
                 {
                     plugins = plugins.Remove(plugins.IndexOf("CStirlingBirthday"), "CStirlingBirthday".Length);
@@ -138,6 +143,11 @@ namespace Ralletra.Church.StirlingBirthday.Library
                     if (plugins.EndsWith(";"))
                     {
                         plugins = plugins.Substring(0, plugins.Length - 1);
+                    }
+
+                    if (plugins.StartsWith(";"))
+                    {
+                        plugins = plugins.Substring(1);
                     }
                 }
 
@@ -274,6 +284,7 @@ namespace Ralletra.Church.StirlingBirthday.Library
                     returnValue = false;
                 }
 
+                AppRegKey.Close();
                 return returnValue;
             }
             set
@@ -287,6 +298,7 @@ namespace Ralletra.Church.StirlingBirthday.Library
 
                 // The getter reads this value back through its string form with Boolean.Parse.
                 AppRegKey.SetValue("AutoUpdate", value);
+                AppRegKey.Close();
             }
         }
     }

@@ -10,13 +10,18 @@ using System.Xml;
 
 namespace Microsoft.WindowsMobile.PocketOutlook
 {
-    public class OutlookSession
+    public class OutlookSession : IDisposable
     {
         public ContactFolder Contacts { get; private set; }
 
         public OutlookSession()
         {
             Contacts = new ContactFolder();
+        }
+
+        // The contacts file is read whole when the session opens, so no store handle is left to close.
+        public void Dispose()
+        {
         }
     }
 

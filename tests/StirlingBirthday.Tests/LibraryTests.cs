@@ -94,6 +94,13 @@ namespace Ralletra.Church.StirlingBirthday.Tests
                 Assert.False(BusinessLogic.IsStirlingBirthdayPluginInstalled);
                 Assert.Equal("CWelcomeCenter;CSettings", Registry.LocalMachine.OpenSubKey(CHome).GetValue("Plugins"));
                 Assert.Equal("CWelcomeCenter;CSettings", Order());
+
+                // A plugin key removed by hand leaves its entries; adding again lists it once.
+                logic.AddHomePagePlugin(30);
+                Registry.LocalMachine.DeleteSubKeyTree(CHome + @"\CStirlingBirthday");
+                logic.AddHomePagePlugin(30);
+                Assert.Equal("CWelcomeCenter;CSettings;CStirlingBirthday", Registry.LocalMachine.OpenSubKey(CHome).GetValue("Plugins"));
+                Assert.Equal("CWelcomeCenter;CSettings;CStirlingBirthday", Order());
             }
         }
 

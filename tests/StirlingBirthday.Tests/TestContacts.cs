@@ -76,15 +76,17 @@ namespace Ralletra.Church.StirlingBirthday.Tests
         private class SchemeRestorer : IDisposable
         {
             private readonly bool m_HadControlPanel = Registry.CurrentUser.OpenSubKey("ControlPanel") != null;
-            private readonly RegistryKey m_Home = Registry.CurrentUser.OpenSubKey(@"ControlPanel\Home", true);
+            private readonly bool m_HadHome = Registry.CurrentUser.OpenSubKey(@"ControlPanel\Home") != null;
             private readonly object m_Scheme = Registry.GetValue(@"HKEY_CURRENT_USER\ControlPanel\Home", "Scheme", null);
 
+            // Mono drops a key's handle when any other handle on it closes, so the key is opened here.
             public void Dispose()
             {
                 if (m_Scheme != null)
-                    m_Home.SetValue("Scheme", m_Scheme);
-                else if (m_Home != null)
-                    m_Home.DeleteValue("Scheme", false);
+                    Registry.SetValue(@"HKEY_CURRENT_USER\ControlPanel\Home", "Scheme", m_Scheme);
+                else if (m_HadHome)
+                    using (RegistryKey home = Registry.CurrentUser.OpenSubKey(@"ControlPanel\Home", true))
+                        home.DeleteValue("Scheme", false);
                 else
                     Registry.CurrentUser.DeleteSubKeyTree(m_HadControlPanel ? @"ControlPanel\Home" : "ControlPanel", false);
             }
