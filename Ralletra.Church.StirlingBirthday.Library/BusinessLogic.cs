@@ -185,8 +185,7 @@ namespace Ralletra.Church.StirlingBirthday.Library
 
             if (RegistrySettings.StirlingBirthdayPluginExists)
             {
-                // This cap of 20 equals Constants.MAX_PLUGIN_PAGES.
-                List<AnniversaryItem> ContactList = GetBirthdaysForNextXDaysSortedRelativeToToday(DaysToShow, 20);
+                List<AnniversaryItem> ContactList = GetBirthdaysForNextXDaysSortedRelativeToToday(DaysToShow, Constants.MAX_PLUGIN_PAGES);
 
                 // Clear any existing pages so we can start fresh.
                 m_RegistrySettings.ClearPages();
@@ -472,12 +471,11 @@ namespace Ralletra.Church.StirlingBirthday.Library
         }
 
         /// <summary>
-        /// This GUID equals Constants.GUID_CHOME. It tells Sliding Home Screen to reload its plugin
-        /// data.
+        /// Tells Sliding Home Screen to reload its plugin data.
         /// </summary>
         private void RefreshHomeScreen()
         {
-            Guid clsid = new Guid("{E9267CAB-02EE-4f37-8216-6BF6A8FF5A71}");
+            Guid clsid = new Guid(Constants.GUID_CHOME);
             Win32API.SHOnPluginDataChange(ref clsid);
         }
 

@@ -86,34 +86,34 @@ namespace Ralletra.Church.StirlingBirthday.Library
             {
                 plugins = CHome.GetValue("Plugins").ToString();
                 // A plugin key removed by hand can leave its entry behind; it is not listed twice.
-                if (Array.IndexOf(plugins.Split(';'), "CStirlingBirthday") < 0)
+                if (Array.IndexOf(plugins.Split(';'), Constants.PLUGIN_NAME) < 0)
                 {
-                    plugins += ";CStirlingBirthday";
+                    plugins += ";" + Constants.PLUGIN_NAME;
                 }
             }
             catch (NullReferenceException)
             {
-                plugins = "CStirlingBirthday";
+                plugins = Constants.PLUGIN_NAME;
             }
 
             CHome.SetValue("Plugins", plugins);
 
-            RegistryKey CStirlingBirthday = CHome.OpenSubKey("CStirlingBirthday", true);
+            RegistryKey CStirlingBirthday = CHome.OpenSubKey(Constants.PLUGIN_NAME, true);
 
             // The plugin key and its values are created only once, so re-running keeps any
             // existing pages.
             if (CStirlingBirthday == null)
             {
-                CStirlingBirthday = CHome.CreateSubKey("CStirlingBirthday");
+                CStirlingBirthday = CHome.CreateSubKey(Constants.PLUGIN_NAME);
 
                 CStirlingBirthday.SetValue("Pages", "");
-                CStirlingBirthday.SetValue("CONDENSEDTITLE", "Stirling Birthday");
-                CStirlingBirthday.SetValue("LocName", "Stirling Birthday");
+                CStirlingBirthday.SetValue("CONDENSEDTITLE", Constants.PLUGIN_TITLE);
+                CStirlingBirthday.SetValue("LocName", Constants.PLUGIN_TITLE);
                 // The same icon path is given twice, separated by ';'.
                 CStirlingBirthday.SetValue("ICONPATHS", HomeScreenIconPath + ";" + HomeScreenIconPath);
                 CStirlingBirthday.SetValue("DisablePageCounter", 0, RegistryValueKind.DWord);
                 CStirlingBirthday.SetValue("Disabled", 0, RegistryValueKind.DWord);
-                CStirlingBirthday.SetValue("GUID", "{C5A51777-B837-447d-8947-FAF3FF9D570B}");
+                CStirlingBirthday.SetValue("GUID", Constants.GUID_CWELCOMECENTER_PLUGIN);
             }
 
             CHome.Close();
@@ -131,9 +131,9 @@ namespace Ralletra.Church.StirlingBirthday.Library
                 // Only the first occurrence is removed. Cleanup example: "A;CStirlingBirthday;B"
                 // becomes "A;;B", then "A;B"; "A;CStirlingBirthday" becomes "A;", then "A";
                 // "CStirlingBirthday;B" becomes ";B", then "B".
-                if (plugins.Contains("CStirlingBirthday"))
+                if (plugins.Contains(Constants.PLUGIN_NAME))
                 {
-                    plugins = plugins.Remove(plugins.IndexOf("CStirlingBirthday"), "CStirlingBirthday".Length);
+                    plugins = plugins.Remove(plugins.IndexOf(Constants.PLUGIN_NAME), Constants.PLUGIN_NAME.Length);
 
                     if (plugins.Contains(";;"))
                     {
@@ -155,7 +155,7 @@ namespace Ralletra.Church.StirlingBirthday.Library
 
                 try
                 {
-                    CHomeKey.DeleteSubKeyTree("CStirlingBirthday");
+                    CHomeKey.DeleteSubKeyTree(Constants.PLUGIN_NAME);
                 }
                 finally
                 {
@@ -222,8 +222,8 @@ namespace Ralletra.Church.StirlingBirthday.Library
             pageNumber.SetValue("ACTIONURL", ActionUrl);
             pageNumber.SetValue("TEXT1", Text1);
             pageNumber.SetValue("TEXT2", Text2);
-            pageNumber.SetValue("TITLETEXT", "Stirling Birthday");
-            pageNumber.SetValue("GUID", "{2F710F22-9F19-43fa-8F35-9927D246B078}");
+            pageNumber.SetValue("TITLETEXT", Constants.PLUGIN_TITLE);
+            pageNumber.SetValue("GUID", Constants.GUID_CUSTOM_PAGE);
 
             pageNumber.Close();
             stirlingBirthday.Close();
@@ -253,7 +253,7 @@ namespace Ralletra.Church.StirlingBirthday.Library
         /// </summary>
         private static RegistryKey GetStirlingBirthdayKey()
         {
-            return Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\CHome\CStirlingBirthday", true);
+            return Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\CHome\" + Constants.PLUGIN_NAME, true);
         }
 
         /// <summary>
