@@ -100,7 +100,6 @@ namespace Ralletra.Church.StirlingBirthday.Library
         {
             // Order by date and then last and first names.
             List<AnniversaryItem> list = m_ContactList.
-                Cast<AnniversaryItem>().
                 OrderBy(item => item.Date.Month).
                 ThenBy(item => item.Date.Day).
                 ThenBy(item => item.LastName).
@@ -119,7 +118,6 @@ namespace Ralletra.Church.StirlingBirthday.Library
             // OrderBy is stable, so items on the same day keep contact order, with the anniversary
             // ahead of the birthday for the same contact.
             List<AnniversaryItem> list = m_ContactList.
-                Cast<AnniversaryItem>().
                 OrderBy(item => item.NumDaysUntilDate).
                 ToList();
 
@@ -136,7 +134,6 @@ namespace Ralletra.Church.StirlingBirthday.Library
             // Days is inclusive: 0 keeps only today's dates, 7 keeps today through seven days
             // ahead.
             List<AnniversaryItem> list = m_ContactList.
-                Cast<AnniversaryItem>().
                 Where(item => item.NumDaysUntilDate <= Days).
                 OrderBy(item => item.NumDaysUntilDate).
                 ToList();
@@ -153,7 +150,6 @@ namespace Ralletra.Church.StirlingBirthday.Library
         public List<AnniversaryItem> GetBirthdaysForNextXDaysSortedRelativeToToday(int Days, int MaxRecords)
         {
             List<AnniversaryItem> list = m_ContactList.
-                Cast<AnniversaryItem>().
                 Where(item => item.NumDaysUntilDate <= Days).
                 OrderBy(item => item.NumDaysUntilDate).
                 ToList();
@@ -308,7 +304,7 @@ namespace Ralletra.Church.StirlingBirthday.Library
 
             // An empty path or missing file skips the edit, and any failure inside is swallowed.
             // Either way the registry change stands without the XML one.
-            if ((XmlPath.Length > 0) && (File.Exists((XmlPath))))
+            if ((XmlPath.Length > 0) && (File.Exists(XmlPath)))
             {
                 try
                 {
@@ -385,7 +381,7 @@ namespace Ralletra.Church.StirlingBirthday.Library
 
             bool FilesChanged = false;
 
-            if ((XmlPath.Length > 0) && (File.Exists((XmlPath))))
+            if ((XmlPath.Length > 0) && (File.Exists(XmlPath)))
             {
                 try
                 {

@@ -49,8 +49,7 @@ namespace Ralletra.Church.StirlingBirthday.Library
             get
             {
                 // The icon must sit in the same folder as the executing assembly's first module.
-                String path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName) + Path.DirectorySeparatorChar + "birthday_white.png";
-                return path;
+                return Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName) + Path.DirectorySeparatorChar + "birthday_white.png";
             }
         }
 
@@ -271,13 +270,11 @@ namespace Ralletra.Church.StirlingBirthday.Library
                     AppRegKey = Registry.LocalMachine.CreateSubKey(@"Software\Ralletra\Stirling Birthday");
                 }
 
-                Boolean autoUpdate;
                 Boolean returnValue;
                 
                 try
                 {
-                    autoUpdate = Boolean.Parse(AppRegKey.GetValue("AutoUpdate").ToString());
-                    returnValue = autoUpdate;
+                    returnValue = Boolean.Parse(AppRegKey.GetValue("AutoUpdate").ToString());
                 }
                 catch
                 {
