@@ -57,8 +57,8 @@ namespace Ralletra.Church.StirlingBirthday.Library
 
             OutlookSession session = new OutlookSession();
 
-            AnniversaryItem item;
-            AnniversaryItem item2;
+            AnniversaryItem anniversary;
+            AnniversaryItem birthday;
 
             foreach (Contact contact in session.Contacts.Items)
             {
@@ -70,22 +70,22 @@ namespace Ralletra.Church.StirlingBirthday.Library
                     // One contact can produce two items, an anniversary and a birthday, with the
                     // same ItemId.
                     if (contact.Picture == null)
-                        item = new AnniversaryItem(contact.FirstName, contact.LastName, contact.Anniversary, AnniversaryItemType.Anniversary, contact.ItemId.ToString());
+                        anniversary = new AnniversaryItem(contact.FirstName, contact.LastName, contact.Anniversary, AnniversaryItemType.Anniversary, contact.ItemId.ToString());
                     else
-                        item = new AnniversaryItem(contact.FirstName, contact.LastName, contact.Anniversary, contact.Picture, AnniversaryItemType.Anniversary, contact.ItemId.ToString());
+                        anniversary = new AnniversaryItem(contact.FirstName, contact.LastName, contact.Anniversary, contact.Picture, AnniversaryItemType.Anniversary, contact.ItemId.ToString());
 
-                    m_ContactList.Add(item);
+                    m_ContactList.Add(anniversary);
 
                 }
 
                 if (contact.Birthday != DateTime.Parse("1/1/1601"))
                 {
                     if (contact.Picture == null)
-                        item2 = new AnniversaryItem(contact.FirstName, contact.LastName, contact.Birthday, AnniversaryItemType.Birthday, contact.ItemId.ToString());
+                        birthday = new AnniversaryItem(contact.FirstName, contact.LastName, contact.Birthday, AnniversaryItemType.Birthday, contact.ItemId.ToString());
                     else
-                        item2 = new AnniversaryItem(contact.FirstName, contact.LastName, contact.Birthday, contact.Picture, AnniversaryItemType.Birthday, contact.ItemId.ToString());
+                        birthday = new AnniversaryItem(contact.FirstName, contact.LastName, contact.Birthday, contact.Picture, AnniversaryItemType.Birthday, contact.ItemId.ToString());
 
-                    m_ContactList.Add(item2);
+                    m_ContactList.Add(birthday);
                 }
             }
 
@@ -329,13 +329,13 @@ namespace Ralletra.Church.StirlingBirthday.Library
                                 // the file.
                                 if (attribute.Value == Constants.GUID_CHOME)
                                 {
-                                    XmlElement element2 = (XmlElement)element.SelectSingleNode("Plugins");
+                                    XmlElement pluginsElement = (XmlElement)element.SelectSingleNode("Plugins");
 
-                                    if (element2 != null)
+                                    if (pluginsElement != null)
                                     {
-                                        if (element2.HasAttribute("Order"))
+                                        if (pluginsElement.HasAttribute("Order"))
                                         {
-                                            attribute = element2.GetAttributeNode("Order");
+                                            attribute = pluginsElement.GetAttributeNode("Order");
                                             if (attribute != null)
                                             {
                                                 // For example, "A;B" becomes
@@ -390,51 +390,51 @@ namespace Ralletra.Church.StirlingBirthday.Library
                     doc.XmlResolver = null;
                     doc.Load(XmlPath);
 
-                    XmlElement ele = (XmlElement)doc.SelectSingleNode(@"home/plugin");
+                    XmlElement element = (XmlElement)doc.SelectSingleNode(@"home/plugin");
 
-                    while (ele != null)
+                    while (element != null)
                     {
-                        if (ele.HasAttribute("clsid"))
+                        if (element.HasAttribute("clsid"))
                         {
-                            XmlAttribute att = ele.GetAttributeNode("clsid");
-                            if (att != null)
+                            XmlAttribute attribute = element.GetAttributeNode("clsid");
+                            if (attribute != null)
                             {
-                                if (att.Value == Constants.GUID_CHOME)
+                                if (attribute.Value == Constants.GUID_CHOME)
                                 {
-                                    XmlElement ele2 = (XmlElement)ele.SelectSingleNode("Plugins");
+                                    XmlElement pluginsElement = (XmlElement)element.SelectSingleNode("Plugins");
 
-                                    if (ele2 != null)
+                                    if (pluginsElement != null)
                                     {
-                                        if (ele2.HasAttribute("Order"))
+                                        if (pluginsElement.HasAttribute("Order"))
                                         {
-                                            att = ele2.GetAttributeNode("Order");
-                                            if (att != null)
+                                            attribute = pluginsElement.GetAttributeNode("Order");
+                                            if (attribute != null)
                                             {
-                                                if (att.Value.Contains(Constants.PLUGIN_NAME))
+                                                if (attribute.Value.Contains(Constants.PLUGIN_NAME))
                                                 {
                                                     // Removes only the first occurrence. For example,
                                                     // "A;CStirlingBirthday;B" becomes "A;;B", and the
                                                     // next step makes it "A;B".
-                                                    att.Value = att.Value.Remove(att.Value.IndexOf(Constants.PLUGIN_NAME), Constants.PLUGIN_NAME.Length);
+                                                    attribute.Value = attribute.Value.Remove(attribute.Value.IndexOf(Constants.PLUGIN_NAME), Constants.PLUGIN_NAME.Length);
                                                     
-                                                    if (att.Value.Contains(";;"))
+                                                    if (attribute.Value.Contains(";;"))
                                                     {
                                                         // Drops one semicolon from the first doubled pair
                                                         // only.
-                                                        att.Value = att.Value.Remove(att.Value.IndexOf(";;"), 1);
+                                                        attribute.Value = attribute.Value.Remove(attribute.Value.IndexOf(";;"), 1);
                                                     }
 
                                                     // For example, "A;" becomes "A" when the plugin was
                                                     // last in the order.
-                                                    if (att.Value.EndsWith(";"))
+                                                    if (attribute.Value.EndsWith(";"))
                                                     {
-                                                        att.Value = att.Value.Substring(0, att.Value.Length - 1);
+                                                        attribute.Value = attribute.Value.Substring(0, attribute.Value.Length - 1);
                                                     }
 
                                                     // "CStirlingBirthday;A" becomes ";A", then "A".
-                                                    if (att.Value.StartsWith(";"))
+                                                    if (attribute.Value.StartsWith(";"))
                                                     {
-                                                        att.Value = att.Value.Substring(1);
+                                                        attribute.Value = attribute.Value.Substring(1);
                                                     }
 
                                                     FilesChanged = true;
@@ -445,7 +445,7 @@ namespace Ralletra.Church.StirlingBirthday.Library
                                 }
                             }
                         }
-                        ele = (XmlElement)ele.SelectSingleNode("following-sibling::*[1]");
+                        element = (XmlElement)element.SelectSingleNode("following-sibling::*[1]");
                     }
                     if (FilesChanged)
                     {

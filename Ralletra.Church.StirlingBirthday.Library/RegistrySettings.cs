@@ -214,17 +214,17 @@ namespace Ralletra.Church.StirlingBirthday.Library
 
             // SubKeyCount is read again before the subkey exists, so it gives the same number as
             // the list entry above.
-            RegistryKey pageNumber = stirlingBirthday.CreateSubKey("Page" + (stirlingBirthday.SubKeyCount + 1).ToString());
-            pageNumber.SetValue("PICTURES", Pictures);
-            pageNumber.SetValue("SK2URL", SK2Url);
-            pageNumber.SetValue("SK2TEXT", SK2Text);
-            pageNumber.SetValue("ACTIONURL", ActionUrl);
-            pageNumber.SetValue("TEXT1", Text1);
-            pageNumber.SetValue("TEXT2", Text2);
-            pageNumber.SetValue("TITLETEXT", Constants.PLUGIN_TITLE);
-            pageNumber.SetValue("GUID", Constants.GUID_CUSTOM_PAGE);
+            RegistryKey pageKey = stirlingBirthday.CreateSubKey("Page" + (stirlingBirthday.SubKeyCount + 1).ToString());
+            pageKey.SetValue("PICTURES", Pictures);
+            pageKey.SetValue("SK2URL", SK2Url);
+            pageKey.SetValue("SK2TEXT", SK2Text);
+            pageKey.SetValue("ACTIONURL", ActionUrl);
+            pageKey.SetValue("TEXT1", Text1);
+            pageKey.SetValue("TEXT2", Text2);
+            pageKey.SetValue("TITLETEXT", Constants.PLUGIN_TITLE);
+            pageKey.SetValue("GUID", Constants.GUID_CUSTOM_PAGE);
 
-            pageNumber.Close();
+            pageKey.Close();
             stirlingBirthday.Close();
         }
 
