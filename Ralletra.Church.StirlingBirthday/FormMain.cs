@@ -62,7 +62,7 @@ namespace Ralletra.Church.StirlingBirthday
                 m_Logic = new BusinessLogic();
                 // The form opens in the upcoming view, matching the designer's default check on
                 // "Next 30 Days".
-                List<AnniversaryItem> gList = m_Logic.GetBirthdaysForNextXDaysSortedRelativeToToday(30);
+                List<AnniversaryItem> gList = m_Logic.GetBirthdaysForNextXDaysSortedRelativeToToday(UIConstants.NUM_DAYS_TO_SHOW);
                 LoadListView(gList);
             }
             catch (Exception ex)
@@ -131,7 +131,7 @@ namespace Ralletra.Church.StirlingBirthday
         {
             Cursor.Current = Cursors.WaitCursor;
 
-            m_Logic.UpdateHomeScreen(30);
+            m_Logic.UpdateHomeScreen(UIConstants.NUM_DAYS_TO_SHOW);
 
             Cursor.Current = Cursors.Default;
         }

@@ -37,7 +37,7 @@ namespace Ralletra.Church.StirlingBirthday
                 if (BusinessLogic.IsStirlingBirthdayPluginInstalled)
                 {
                     BusinessLogic oLogic = new BusinessLogic();
-                    oLogic.UpdateHomeScreen(30);
+                    oLogic.UpdateHomeScreen(UIConstants.NUM_DAYS_TO_SHOW);
                 }
 
                 // Each headless run books the next one for 01:00 tomorrow, so the nightly chain
