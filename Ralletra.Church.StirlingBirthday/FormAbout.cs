@@ -13,18 +13,18 @@ namespace Ralletra.Church.StirlingBirthday
         public FormAbout() {
             InitializeComponent();
 
-            System.Reflection.Assembly assembly = System.Reflection.Assembly.GetExecutingAssembly();
+            Assembly assembly = Assembly.GetExecutingAssembly();
 
-            object[] attributes = assembly.GetCustomAttributes(typeof(System.Reflection.AssemblyTitleAttribute), false);
+            object[] attributes = assembly.GetCustomAttributes(typeof(AssemblyTitleAttribute), false);
             if (attributes.Length > 0) {
                 AssemblyTitleAttribute titleAttribute = (AssemblyTitleAttribute) attributes[0];
-                labelTitle.Text = titleAttribute.Title.ToString();
+                labelTitle.Text = titleAttribute.Title;
             }
 
-            attributes = assembly.GetCustomAttributes(typeof(System.Reflection.AssemblyCopyrightAttribute), false);
+            attributes = assembly.GetCustomAttributes(typeof(AssemblyCopyrightAttribute), false);
             if (attributes.Length > 0) {
                 AssemblyCopyrightAttribute copyrightAttribute = (AssemblyCopyrightAttribute) attributes[0];
-                labelCopyright.Text = copyrightAttribute.Copyright.ToString();
+                labelCopyright.Text = copyrightAttribute.Copyright;
             }
 
             Version version = assembly.GetName().Version;

@@ -62,8 +62,7 @@ namespace Ralletra.Church.StirlingBirthday
                 m_Logic = new BusinessLogic();
                 // The form opens in the upcoming view, matching the designer's default check on
                 // "Next 30 Days".
-                List<AnniversaryItem> gList = m_Logic.GetBirthdaysForNextXDaysSortedRelativeToToday(UIConstants.NUM_DAYS_TO_SHOW);
-                LoadListView(gList);
+                LoadListView(m_Logic.GetBirthdaysForNextXDaysSortedRelativeToToday(UIConstants.NUM_DAYS_TO_SHOW));
             }
             catch (Exception ex)
             {
@@ -146,8 +145,7 @@ namespace Ralletra.Church.StirlingBirthday
                 menuItemViewAll.Checked = true;
                 menuItemViewUpcoming.Checked = false;
 
-                List<AnniversaryItem> gList = m_Logic.GetAllBirthdaysSortedRelativeToToday();
-                LoadListView(gList);
+                LoadListView(m_Logic.GetAllBirthdaysSortedRelativeToToday());
             }
         }
 
@@ -159,8 +157,7 @@ namespace Ralletra.Church.StirlingBirthday
                 menuItemViewUpcoming.Checked = true;
                 menuItemViewAll.Checked = false;
 
-                List<AnniversaryItem> gList = m_Logic.GetBirthdaysForNextXDaysSortedRelativeToToday(UIConstants.NUM_DAYS_TO_SHOW);
-                LoadListView(gList);
+                LoadListView(m_Logic.GetBirthdaysForNextXDaysSortedRelativeToToday(UIConstants.NUM_DAYS_TO_SHOW));
             }
         }
 
@@ -282,9 +279,9 @@ namespace Ralletra.Church.StirlingBirthday
                 // Schedule to run at 1 AM in the morning everyday
                 string sPath = Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName;
                 // At any time on day D, including 00:30, the first run falls on D+1 at 01:00.
-                DateTime tTime = DateTime.Today.AddDays((double)1);
+                DateTime tTime = DateTime.Today.AddDays(1);
 
-                BusinessLogic.ScheduleApplication(sPath, new System.DateTime(tTime.Year, tTime.Month, tTime.Day, 1, 0, 0));
+                BusinessLogic.ScheduleApplication(sPath, new DateTime(tTime.Year, tTime.Month, tTime.Day, 1, 0, 0));
             }
         }
 

@@ -44,9 +44,9 @@ namespace Ralletra.Church.StirlingBirthday
                 // stops once AutoUpdate is false.
                 if (BusinessLogic.AutoUpdate)
                 {
-                    DateTime tTime = DateTime.Today.AddDays((double)1);
+                    DateTime tTime = DateTime.Today.AddDays(1);
 
-                    BusinessLogic.ScheduleApplication(sPath, new System.DateTime(tTime.Year, tTime.Month, tTime.Day, 1, 0, 0));
+                    BusinessLogic.ScheduleApplication(sPath, new DateTime(tTime.Year, tTime.Month, tTime.Day, 1, 0, 0));
                 }
             }
         }
